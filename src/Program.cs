@@ -46,7 +46,7 @@ namespace Collatz_Conjecture
                     }
                     else
                     {
-                            int collatz_value = someVariableNum;
+                            long collatz_value = someVariableNum;
                             int iteration = 0;
                             // Each pass does one halve or triple-plus-one step, then prints it
                             // with its count. For example, 6 gives 3, 10, 5, 16, 8, 4, 2, 1 and

@@ -39,6 +39,11 @@ namespace Collatz_Conjecture.Tests
                 "EVEN - Value x is now = 2", "EVEN - Value x is now = 1"
             }, trace.FindAll(line => line.Contains("Value x")));
             Assert.Equal("Iteration number = 8", trace.FindLast(line => line.StartsWith("Iteration")));
+            Type("", "Choose a variable.");
+            // 3x+1 of a large start passes int.MaxValue; the trace must still reach 1.
+            var large = Type("1000000001", "Press enter to restart.");
+            Assert.Contains("ODD - Value x is now = 3000000004", large);
+            Assert.Equal("Iteration number = 162", large.FindLast(line => line.StartsWith("Iteration")));
         }
 
         [Fact]
