@@ -24,7 +24,7 @@ namespace Collatz_Conjecture
                 Console.WriteLine(" ");
                 Console.WriteLine("Choose a variable.");
                 string numberString = Console.ReadLine();
-                Console.WriteLine("Variable chosen.", numberString);
+                Console.WriteLine("Variable chosen: {0}", numberString);
                 Console.WriteLine(" ");
                 int numberReal;
                 // Input that is not a whole number in int range skips all of this and goes
