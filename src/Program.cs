@@ -31,11 +31,10 @@ namespace Collatz_Conjecture
                 // straight back to the prompt, with no message.
                 if (int.TryParse(numberString, out numberReal))
                 {
-                    var inputString = numberString;
                     int someVariableNum;
                     // The second parse adds the rule that zero and negatives are rejected. 1
                     // passes and gives zero steps.
-                    bool isNum = int.TryParse(inputString, out someVariableNum) && someVariableNum > 0;
+                    bool isNum = int.TryParse(numberString, out someVariableNum) && someVariableNum > 0;
                     if (!isNum)
                     {
                         Console.WriteLine(" ");
