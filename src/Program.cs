@@ -31,10 +31,10 @@ namespace Collatz_Conjecture
                 // straight back to the prompt, with no message.
                 if (int.TryParse(numberString, out numberReal))
                 {
-                    int someVariableNum;
+                    int number;
                     // The second parse adds the rule that zero and negatives are rejected. 1
                     // passes and gives zero steps.
-                    bool isNum = int.TryParse(numberString, out someVariableNum) && someVariableNum > 0;
+                    bool isNum = int.TryParse(numberString, out number) && number > 0;
                     if (!isNum)
                     {
                         Console.WriteLine(" ");
@@ -45,7 +45,7 @@ namespace Collatz_Conjecture
                     }
                     else
                     {
-                            long collatz_value = someVariableNum;
+                            long collatz_value = number;
                             int iteration = 0;
                             // Each pass does one halve or triple-plus-one step, then prints it
                             // with its count. For example, 6 gives 3, 10, 5, 16, 8, 4, 2, 1 and
